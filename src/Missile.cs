@@ -36,11 +36,11 @@ public class Missile : MonoBehaviour {
 		if (white) {
 			// The bounds are the same 30 by 10 rectangle used at spawn.
 			if (transform.position.x < globalController.whiteWorldController.transform.position.x - 15 || transform.position.x > globalController.whiteWorldController.transform.position.x + 15 || transform.position.y < globalController.whiteWorldController.transform.position.y - 5 || transform.position.y > globalController.whiteWorldController.transform.position.y + 5) {
-				Destroy(GetComponentInParent<Transform>().gameObject);
+				parent.destroy ();
 			}
 		} else {
 			if (transform.position.x < globalController.blackWorldController.transform.position.x - 15 || transform.position.x > globalController.blackWorldController.transform.position.x + 15 || transform.position.y < globalController.blackWorldController.transform.position.y - 5 || transform.position.y > globalController.blackWorldController.transform.position.y + 5) {
-				Destroy(GetComponentInParent<Transform>().gameObject);
+				parent.destroy ();
 			}
 		}
 	}
@@ -49,11 +49,10 @@ public class Missile : MonoBehaviour {
 		PlayerBlackWorld player = other.gameObject.GetComponent<PlayerBlackWorld>();
 		// A reaching tongue removes the missile without costing a step.
 		if (player && player.getTongueIsReaching ()) {
-			Destroy(GetComponentInParent<Transform>().gameObject);
+			parent.destroy ();
 			return;
 		}
 		// Any other collision costs one step.
-		globalController.loseStep ();
-		Destroy (GetComponentInParent<Transform> ().gameObject);
+		parent.impact ();
 	}
 }
