@@ -33,7 +33,7 @@ public static class Program {
 				for (int i = 0; i < values[0]; i++, frame++) {
 					Application.RunFrame();
 				}
-				Console.WriteLine(Status(frame, UnityEngine.Object.FindObjectOfType<GlobalController>()));
+				Console.WriteLine(Status(frame, global));
 			} else {
 				Console.WriteLine(Format);
 			}

@@ -53,11 +53,12 @@ namespace UnityEngine {
 				body.transform.position += (Vector3)(body.velocity * deltaTime);
 			}
 			var colliders = Object.FindObjectsOfType<CircleCollider2D>();
+			var bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
 			var touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
 					var (a, b) = (colliders[i], colliders[j]);
-					if (a.attachedRigidbody != b.attachedRigidbody && a.Touches(b.transform.position, b.radius)) {
+					if (bodies[i] != bodies[j] && a.Touches(b.transform.position, b.radius)) {
 						touching.Add((a, b));
 					}
 				}
