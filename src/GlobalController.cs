@@ -42,11 +42,11 @@ public class GlobalController : MonoBehaviour {
 			nextColorballCountdown--;
 			nextBombCountdown--;
 			if (nextColorballCountdown <= 0) {
-				GameObject colorballParent = Instantiate(originalColorball);
+				Instantiate(originalColorball);
 				nextColorballCountdown = colorballSpawnTime;
 			}
 			if (nextBombCountdown <= 0) {
-				GameObject bomb = Instantiate (originalBomb);
+				Instantiate (originalBomb);
 				nextBombCountdown = bombSpawnTime;
 			}
 			// The game ends only at the losing bound. Reaching winningStep does not stop it.

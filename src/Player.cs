@@ -99,8 +99,7 @@ public class Player : MonoBehaviour {
 	}
 
 	public Vector2 getRelativePosition() {
-		Vector2 ret = new Vector2 (transform.position.x - parentCamera.transform.position.x, transform.position.y - parentCamera.transform.position.y);
-		return ret;
+		return new Vector2 (transform.position.x - parentCamera.transform.position.x, transform.position.y - parentCamera.transform.position.y);
 	}
 
 	public Vector2 getVelocity() {

@@ -55,13 +55,12 @@ public class PlayerBlackWorld : Player {
 		// Only fires while the tongue is idle, so one shot at a time.
 		if (!tongueIsReaching && Input.GetAxis ("Fire1") > 0) {
 			Vector3 mouseWorldPosition = parentCamera.ScreenToWorldPoint(Input.mousePosition);
-			Vector2 copyTongueHome = new Vector2(tongueHome.x, tongueHome.y);
 			tongueTarget = new Vector2(mouseWorldPosition.x, mouseWorldPosition.y);
-			Vector2 diffToTarget = tongueTarget - copyTongueHome;
+			Vector2 diffToTarget = tongueTarget - tongueHome;
 			// The target is clamped to 3 units from home. A click 6 units away aims 3 units out in
 			// the same direction.
 			if (diffToTarget.magnitude > tongueReach) {
-				tongueTarget = copyTongueHome + diffToTarget.normalized * tongueReach;
+				tongueTarget = tongueHome + diffToTarget.normalized * tongueReach;
 			}
 			tongueIsReaching = true;
 		}
@@ -83,12 +82,11 @@ public class PlayerBlackWorld : Player {
 					tongueHasReachedTarget = true;
 				}
 			} else {
-				Vector2 copyTongueHome = new Vector2(tongueHome.x, tongueHome.y);
-				Vector2 diffToHome = copyTongueHome - currentTonguePosition;
+				Vector2 diffToHome = tongueHome - currentTonguePosition;
 				if(diffToHome.magnitude > tongueSpeed) {
 					newPosition = currentTonguePosition + diffToHome.normalized * tongueSpeed;
 				} else {
-					newPosition = copyTongueHome;
+					newPosition = tongueHome;
 					tongueHasReachedTarget = false;
 					// Clearing both flags makes the tongue ready to fire again.
 					tongueIsReaching = false;
