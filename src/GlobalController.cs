@@ -82,14 +82,14 @@ public class GlobalController : MonoBehaviour {
 
 	public void incrementScore() {
 		// Capped at winningStep, while score keeps counting every catch.
-		currentStep = Mathf.Min (winningStep, currentStep += 1);
+		currentStep = Mathf.Min (winningStep, currentStep + 1);
 		score++;
 		updateUI ();
 	}
 
 	public void loseStep() {
 		// Floored at losingStep, which is what Update compares against to end the game.
-		currentStep = Mathf.Max (losingStep, currentStep -= 1);
+		currentStep = Mathf.Max (losingStep, currentStep - 1);
 		updateUI ();
 	}
 

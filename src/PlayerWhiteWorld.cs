@@ -13,7 +13,7 @@ public class PlayerWhiteWorld : Player {
 
 	void FixedUpdate() {
 		// The cooldown counts physics steps, so attackCooldown 40 means 40 fixed updates.
-		disabledTimer = Mathf.Max (0, disabledTimer -= 1);
+		disabledTimer = Mathf.Max (0, disabledTimer - 1);
 	}
 
 	protected override void updateWhenCurrentPlayer() {
