@@ -36,10 +36,10 @@ public class ConnectedObjects : MonoBehaviour {
 	}
 	
 	void LateUpdate () {
-		updateCurrentPlayer();
+		updateCurrentObject();
 	}
 
-	protected virtual void updateCurrentPlayer() {
+	protected virtual void updateCurrentObject() {
 		// Takes the role once its y lies strictly inside its own camera's view, camera y ±
 		// orthographicSize.
 		if (!isCurrentObject && transform.position.y > parentCamera.transform.position.y - parentCamera.orthographicSize && transform.position.y < parentCamera.transform.position.y + parentCamera.orthographicSize) {
@@ -87,7 +87,7 @@ public class ConnectedObjects : MonoBehaviour {
 		return rb.velocity;
 	}
 
-	public bool getIsCurrentPlayer() {
+	public bool getIsCurrentObject() {
 		return isCurrentObject;
 	}
 }
